@@ -571,7 +571,7 @@ namespace Texteditor
                         for (y2 = 1; y2 <= Globals.Reso; y2++)
                         {
                             Color Testcolor = Test.GetPixel(x2 - 1, y2 - 1);
-                            if (Globals.Field[x2, y2] != Testcolor)
+                            if (Globals.Field[x2, y2].ToArgb() != Testcolor.ToArgb())
                             { unsave = true; }
                         }
                     }
