@@ -900,7 +900,7 @@ namespace Texteditor
                 {
                     sb.Color = Globals.Field[i + 1, j + 1];
                     paper.FillRectangle(sb, Globals.ToReso * i, Globals.ToReso * j, Globals.ToReso, Globals.ToReso);
-                    this.BitmapBox.CreateGraphics().FillRectangle(sb, i, j, i, j);
+                    this.BitmapBox.CreateGraphics().FillRectangle(sb, i, j, 1, 1);
                 }
             }
             if (Globals.Raster == true)
@@ -1190,7 +1190,7 @@ Globals.Y1 = e.Y / Globals.ToReso + 1;
                     int i = xField - 1;
                     Graphics paper = this.Preview.CreateGraphics();
                     paper.FillRectangle(sb, Globals.ToReso * i, Globals.ToReso * j, Globals.ToReso, Globals.ToReso);
-                    this.BitmapBox.CreateGraphics().FillRectangle(sb, i, j, i, j);
+                    this.BitmapBox.CreateGraphics().FillRectangle(sb, i, j, 1, 1);
                 }
                 catch (Exception ex)
                 {
