@@ -66,9 +66,14 @@ namespace Texteditor.Tests
         }
 
         [Fact]
-        public void Neu_48_gibt_weisses_Bild_und_setzt_alles_zurueck()
+        public void Neu_gibt_weisses_Bild_der_Groesse_und_setzt_alles_zurueck()
         {
             form = Starte();
+            foreach (int groesse in new[] { 16, 32, 22 })
+            {
+                Klicke(form, "MenuNeu" + groesse);
+                Assert.Equal(groesse, Globals.Reso);
+            }
             Maus(form, "MouseUp", MouseButtons.Left, 1, 1);
             Klicke(form, "MenuLinie");
             Feld<ToolStripButton>(form, "ToolColorBox").BackColor = Color.Red;
