@@ -717,19 +717,19 @@ namespace Texteditor
                 {
                     //Lädt die Änderung von der Quelle in den Editor
                     Test = new Bitmap(Globals.Path); //Lädt eine Bitmap von der Quelle in den Test
-                    Globals.Reso = Test.Width; //setzt Auflösung auf die Breite des Bildes (da das Bild zwar eine quadratische Form haben kann, es aber trotzdem nicht quadratisch sein könnte)
-                    Globals.ToReso = 12;
-                    this.Preview.Width = Globals.ToReso * Globals.Reso + 2;
-                    this.Preview.Height = Globals.ToReso * Globals.Reso + 2;
-                    this.Width = Globals.ToReso * Globals.Reso + 23;
-                    this.Height = Globals.ToReso * Globals.Reso + 181;
-                    this.GroupInfo.Width = this.Preview.Width - 2;
-                    int Width = Globals.Reso;
-                    Size x = new Size(Width, Width);
-                    this.BitmapBox.Size = x;
                     if (Test.Width == Test.Height && Test.Width <= 48)
                     {  //Wenn die geöffnete Bitmap quadratisch ist und nicht grösser als 48x48 dann wird...
                         //...die Bitmap in den Editor übertragen
+                        Globals.Reso = Test.Width; //setzt Auflösung auf die Breite des Bildes
+                        Globals.ToReso = 12;
+                        this.Preview.Width = Globals.ToReso * Globals.Reso + 2;
+                        this.Preview.Height = Globals.ToReso * Globals.Reso + 2;
+                        this.Width = Globals.ToReso * Globals.Reso + 23;
+                        this.Height = Globals.ToReso * Globals.Reso + 181;
+                        this.GroupInfo.Width = this.Preview.Width - 2;
+                        int Width = Globals.Reso;
+                        Size x = new Size(Width, Width);
+                        this.BitmapBox.Size = x;
                         int i;
                         int j;
                         Color CurPixel;
@@ -1054,19 +1054,19 @@ Globals.Y1 = e.Y / Globals.ToReso + 1;
                 {
                     //Lädt die Änderung von der Quelle in den Editor
                     Bitmap Test = new Bitmap(OpenDialog.FileName); //Lädt eine Bitmap von der Quelle in den Test
-                    Globals.Reso = Test.Width; //setzt Auflösung auf die Breite des Bildes (da das Bild zwar eine quadratische Form haben kann, es aber trotzdem nicht quadratisch sein könnte)
-                    Globals.ToReso = 12;
-                    this.Preview.Width = Globals.ToReso * Globals.Reso + 2;
-                    this.Preview.Height = Globals.ToReso * Globals.Reso + 2;
-                    this.Width = Globals.ToReso * Globals.Reso + 23;
-                    this.Height = Globals.ToReso * Globals.Reso + 181;
-                    this.GroupInfo.Width = this.Preview.Width - 2;
-                    int Width = Globals.Reso;
-                    Size x = new Size(Width, Width);
-                    this.BitmapBox.Size = x;
                     if (Test.Width == Test.Height && Test.Width <= 48)
                     {  //Wenn die geöffnete Bitmap quadratisch ist und nicht grösser als 48x48 dann wird...
                         //...die Bitmap in den Editor übertragen
+                        Globals.Reso = Test.Width; //setzt Auflösung auf die Breite des Bildes
+                        Globals.ToReso = 12;
+                        this.Preview.Width = Globals.ToReso * Globals.Reso + 2;
+                        this.Preview.Height = Globals.ToReso * Globals.Reso + 2;
+                        this.Width = Globals.ToReso * Globals.Reso + 23;
+                        this.Height = Globals.ToReso * Globals.Reso + 181;
+                        this.GroupInfo.Width = this.Preview.Width - 2;
+                        int Width = Globals.Reso;
+                        Size x = new Size(Width, Width);
+                        this.BitmapBox.Size = x;
                         int i;
                         int j;
                         Color CurPixel;

@@ -63,6 +63,11 @@ namespace Texteditor.Tests
             var gesehen = Antworte("Cancel");
             form = Starte(datei);
             Assert.StartsWith("Fehler: Fehler beim Öffnen", Assert.Single(gesehen));
+            form.Dispose();
+            gesehen = Antworte("OK");
+            form = Starte(Bitmap(64, 64, Color.Blue, Color.Blue));
+            Assert.Contains("nicht quadratisch", Assert.Single(gesehen));
+            Assert.Equal(22 * 12 + 23, form.Width); //Fenster bleibt, wie es war
         }
 
         [Fact]
@@ -114,6 +119,8 @@ namespace Texteditor.Tests
                 Klicke(form, "MenuOpen");
                 Assert.Contains("nicht quadratisch", gesehen[1]);
                 Assert.True(Weiss(1, 1) && Weiss(16, 16));
+                Assert.Equal(22, Globals.Reso); //Auflösung und Fenster bleiben beim abgewiesenen Bild
+                Assert.Equal(22 * 12 + 23, form.Width);
             }
             string kaputt = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".bmp");
             File.WriteAllText(kaputt, "keine Bitmap");
