@@ -560,6 +560,7 @@ namespace Texteditor
             {
                 Image Vorlage = Image.FromFile(Globals.Path, true);
                 Test = new Bitmap(Vorlage);
+                Vorlage.Dispose(); //gibt die Datei wieder frei
                 if (Globals.Reso != Test.Width)
                 { //Wenn die Auflösungen unterschiedlich sind
                     unsave = true;
@@ -753,6 +754,7 @@ namespace Texteditor
                     {//Wenn die geöffnete Bitmap insgesamt inkorrekt ist, wird der Benutzer informiert
                         MessageBox.Show("Das Format ist nicht quadratisch und/oder zu gross.\nBitte verwenden Sie nur Bitmaps in den Grössen\n16x16 (Klein), 22x22 (Standart), 32x32 (Gross) und 48x48 (Sehr Gross).", "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     }
+                    Test.Dispose(); //gibt die Datei wieder frei
                 }
                 catch (Exception ex)
                 {//Wenn die geöffnete Bitmap nicht geladen werden kann, wird der Benutzer informiert
@@ -900,7 +902,9 @@ namespace Texteditor
                 {
                     sb.Color = Globals.Field[i + 1, j + 1];
                     paper.FillRectangle(sb, Globals.ToReso * i, Globals.ToReso * j, Globals.ToReso, Globals.ToReso);
-                    this.BitmapBox.CreateGraphics().FillRectangle(sb, i, j, 1, 1);
+                    Graphics miniatur = this.BitmapBox.CreateGraphics();
+                    miniatur.FillRectangle(sb, i, j, 1, 1);
+                    miniatur.Dispose();
                 }
             }
             if (Globals.Raster == true)
@@ -1090,6 +1094,7 @@ Globals.Y1 = e.Y / Globals.ToReso + 1;
 
                         MessageBox.Show("Das Format ist nicht quadratisch und/oder zu groß.\nBitte verwenden Sie nur Bitmaps in den Grössen\n16x16 (Klein), 22x22 (Standart), 32x32 (Gross) und 48x48 (Sehr Gross).", "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     }
+                    Test.Dispose(); //gibt die Datei wieder frei
                 }
                 catch (Exception ex)
                 {//Wenn die geöffnete Bitmap nicht geladen werden kann, wird der Benutzer informiert
@@ -1114,6 +1119,7 @@ Globals.Y1 = e.Y / Globals.ToReso + 1;
                     int Reso = Globals.Reso;
                     // und lädt das Bild ins Bitmapformat (Import) mit passender Auflösung nach Globals
                     ImportBild = new Bitmap(Bild, Reso, Reso);
+                    Bild.Dispose(); //gibt die Datei wieder frei
                     // OK, jetzt Geht den Pixelweise ins Feld (Field)
                     int i;
                     int j;
@@ -1190,7 +1196,10 @@ Globals.Y1 = e.Y / Globals.ToReso + 1;
                     int i = xField - 1;
                     Graphics paper = this.Preview.CreateGraphics();
                     paper.FillRectangle(sb, Globals.ToReso * i, Globals.ToReso * j, Globals.ToReso, Globals.ToReso);
-                    this.BitmapBox.CreateGraphics().FillRectangle(sb, i, j, 1, 1);
+                    paper.Dispose();
+                    Graphics miniatur = this.BitmapBox.CreateGraphics();
+                    miniatur.FillRectangle(sb, i, j, 1, 1);
+                    miniatur.Dispose();
                 }
                 catch (Exception ex)
                 {
