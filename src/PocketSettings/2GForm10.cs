@@ -753,11 +753,13 @@ namespace Texteditor
                     else
                     {//Wenn die geöffnete Bitmap insgesamt inkorrekt ist, wird der Benutzer informiert
                         MessageBox.Show("Das Format ist nicht quadratisch und/oder zu gross.\nBitte verwenden Sie nur Bitmaps in den Grössen\n16x16 (Klein), 22x22 (Standart), 32x32 (Gross) und 48x48 (Sehr Gross).", "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        Globals.Path = ""; //keine Quelle geladen
                     }
                     Test.Dispose(); //gibt die Datei wieder frei
                 }
                 catch (Exception ex)
                 {//Wenn die geöffnete Bitmap nicht geladen werden kann, wird der Benutzer informiert
+                    Globals.Path = ""; //keine Quelle geladen
                     System.Windows.Forms.DialogResult result;
                     result = MessageBox.Show("Fehler beim Öffnen\n\n" + ex.Message, "Fehler", MessageBoxButtons.RetryCancel, MessageBoxIcon.Hand);
                     if (result == DialogResult.Retry)

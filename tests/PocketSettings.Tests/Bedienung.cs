@@ -89,10 +89,10 @@ namespace Texteditor.Tests
                         knopf.PerformClick();
                     }
                 }
-                if (gesehen.Count == knoepfe.Length || ticks > 200)
+                if (ticks > 200) //auch ein unerwarteter Dialog nach den Antworten hält keinen Test auf
                 {
                     timer.Stop();
-                    if (dialog != null && ticks > 200) dialog.Close();
+                    if (dialog != null) dialog.Close();
                 }
             };
             timer.Start();

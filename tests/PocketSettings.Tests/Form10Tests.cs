@@ -58,16 +58,20 @@ namespace Texteditor.Tests
         [Fact]
         public void Start_mit_kaputter_Datei_meldet_den_Fehler()
         {
+            Starte().Dispose(); //weisses 22x22-Feld wie nach einem normalen Start
             string datei = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".bmp");
             File.WriteAllText(datei, "keine Bitmap");
             var gesehen = Antworte("Cancel");
             form = Starte(datei);
             Assert.StartsWith("Fehler: Fehler beim Öffnen", Assert.Single(gesehen));
-            form.Dispose();
+            Klicke(form, "MenuBeenden"); //nichts geladen, nichts geändert: schliesst ohne Frage
+            Assert.False(form.Visible);
             gesehen = Antworte("OK");
             form = Starte(Bitmap(64, 64, Color.Blue, Color.Blue));
             Assert.Contains("nicht quadratisch", Assert.Single(gesehen));
             Assert.Equal(22 * 12 + 23, form.Width); //Fenster bleibt, wie es war
+            Klicke(form, "MenuBeenden");
+            Assert.False(form.Visible);
         }
 
         [Fact]
