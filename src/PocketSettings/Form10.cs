@@ -488,7 +488,7 @@ namespace Texteditor
         void UpdateLanguage(string langID)
         {
             Thread.CurrentThread.CurrentUICulture = new CultureInfo(langID);
-            ResourceManager resman = new ResourceManager("Texteditor.2GForm10", Assembly.GetExecutingAssembly());
+            ResourceManager resman = new ResourceManager("Texteditor.Form10", Assembly.GetExecutingAssembly());
             RM = resman;
             MenuNeu16.Text = resman.GetString("MenuNeu16.Text");
             MenuNeu22.Text = RM.GetString("MenuNeu22.Text");
