@@ -58,7 +58,6 @@ namespace Texteditor
         private System.Windows.Forms.Label InfoLabel3;
         private System.Windows.Forms.Label InfoLabel4;
         private System.ComponentModel.IContainer components = null;
-		#region New Code
         private ResourceManager RM;
         public Form10()
         {
@@ -66,7 +65,6 @@ namespace Texteditor
             try {InitializeComponent(); initialized = true;}
             finally {if (!initialized) Dispose(true);}
         }
-        #endregion	
 
         /// <summary>
         /// Verwendete Ressourcen bereinigen.
@@ -469,10 +467,8 @@ namespace Texteditor
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
             this.MainMenuStrip = this.MenuBar;
             this.Name = "Form10";
-			#region New Code
             this.ShowIcon = false;
             this.Load += new EventHandler(FormLoad);
-			#endregion
             this.MenuBar.ResumeLayout(false);
             this.MenuBar.PerformLayout();
             this.ToolBar.ResumeLayout(false);
@@ -484,7 +480,6 @@ namespace Texteditor
             this.ResumeLayout(false);
             this.PerformLayout();
         }
-        #region New Code
         void UpdateLanguage(string langID)
         {
             Thread.CurrentThread.CurrentUICulture = new CultureInfo(langID);
@@ -1210,6 +1205,5 @@ Globals.Y1 = e.Y / Globals.ToReso + 1;
                 }
             }
         }
-		#endregion	
     }
 }
