@@ -483,9 +483,8 @@ namespace Texteditor
         void UpdateLanguage(string langID)
         {
             Thread.CurrentThread.CurrentUICulture = new CultureInfo(langID);
-            ResourceManager resman = new ResourceManager("Texteditor.Form10", Assembly.GetExecutingAssembly());
-            RM = resman;
-            MenuNeu16.Text = resman.GetString("MenuNeu16.Text");
+            RM = new ResourceManager("Texteditor.Form10", Assembly.GetExecutingAssembly());
+            MenuNeu16.Text = RM.GetString("MenuNeu16.Text");
             MenuNeu22.Text = RM.GetString("MenuNeu22.Text");
             MenuNeu32.Text = RM.GetString("MenuNeu32.Text");
             MenuNeu48.Text = RM.GetString("MenuNeu48.Text");
@@ -531,11 +530,10 @@ namespace Texteditor
         private void Quit(object sender, EventArgs e)
         {
             //Erstmal einige Felder
-            int Reso = Globals.Reso;
             int y; int x;
             Boolean unsave;
             int x2; int y2;
-            Bitmap Test = new Bitmap(Reso, Reso);
+            Bitmap Test;
             unsave = false;
          
             //Wenn kein Bild geöffnet wurde
@@ -566,8 +564,7 @@ namespace Texteditor
                     {
                         for (y2 = 1; y2 <= Globals.Reso; y2++)
                         {
-                            Color Testcolor = Test.GetPixel(x2 - 1, y2 - 1);
-                            if (Globals.Field[x2, y2].ToArgb() != Testcolor.ToArgb())
+                            if (Globals.Field[x2, y2].ToArgb() != Test.GetPixel(x2 - 1, y2 - 1).ToArgb())
                             { unsave = true; }
                         }
                     }
@@ -609,8 +606,7 @@ namespace Texteditor
                 ToolRaster.CheckState = CheckState.Unchecked;
                 Globals.Raster = false;
                 Graphics slate = this.Preview.CreateGraphics();
-                Color white = System.Drawing.Color.White;
-                slate.Clear(white);
+                slate.Clear(Color.White);
                 slate.Dispose();
                 this.DrawField();
             }
@@ -641,19 +637,14 @@ namespace Texteditor
             this.Width = Globals.ToReso * Globals.Reso + 23;
             this.Height = Globals.ToReso * Globals.Reso + 181;
             this.GroupInfo.Width = this.Preview.Width - 2;
-            int Width = Globals.Reso;
-            Color Test = Color.Black;
-            Size x = new Size(Width, Width);
-            this.BitmapBox.Size = x;
-            this.InfoLabel1.Text = (("Bildgrösse: " + Globals.Reso) + "x") + Globals.Reso;
+            this.BitmapBox.Size = new Size(Globals.Reso, Globals.Reso);
+            this.InfoLabel1.Text = "Bildgrösse: " + Globals.Reso + "x" + Globals.Reso;
             this.InfoLabel2.Text = "Speicherort: Nicht gespeichert";
             this.InfoLabel3.Text = "Als Icon: Nein";
             this.InfoLabel4.Text = "Quelle: Keine Quelle";
             //Setzt die Standartfarben, Raster und Workmode für die Bitmap
-            Test = Color.Black;
-            this.ToolColorBox.BackColor = Test;
-            Color pex = Color.White;
-            this.ToolColorBox2.BackColor = pex;
+            this.ToolColorBox.BackColor = Color.Black;
+            this.ToolColorBox2.BackColor = Color.White;
             Globals.Raster = true;
             Globals.Workmode = "Punkt";
             Globals.Result = DialogResult.No;
@@ -667,8 +658,7 @@ namespace Texteditor
             {
                 for (y = 1; y <= Globals.Reso; y++)
                 {
-                    Color pex2 = Color.White;
-                    Globals.Field[x2, y] = pex2;
+                    Globals.Field[x2, y] = Color.White;
                 }
             }
             RasterAnAus(sender, e);
@@ -677,13 +667,12 @@ namespace Texteditor
         {
             if (Globals.Path == "") // wenn keine Quelle gesetzt wurde (also normaler Start)
             {  //Stellt die Sprache ein
-                string select = Globals.selectedlangID;
-                UpdateLanguage(select);
+                UpdateLanguage(Globals.selectedlangID);
                 //Setzt die Auflösungen  
                 Globals.Reso = 22;
                 Globals.ToReso = 12;
                 //ändert die Labels für den Infobereich
-                this.InfoLabel1.Text = (("Bildgrösse: " + Globals.Reso) + "x") + Globals.Reso;
+                this.InfoLabel1.Text = "Bildgrösse: " + Globals.Reso + "x" + Globals.Reso;
                 this.InfoLabel2.Text = "Speicherort: Nicht gespeichert";
                 this.InfoLabel3.Text = "Als Icon: Nein";
                 this.InfoLabel4.Text = "Quelle: Keine Quelle";
@@ -694,8 +683,7 @@ namespace Texteditor
                 {
                     for (y = 1; y <= Globals.Reso; y++)
                     {
-                        Color pex = Color.White;
-                        Globals.Field[x, y] = pex;
+                        Globals.Field[x, y] = Color.White;
                     }
                 }
                 //Setzt ein paar Variablen
@@ -723,21 +711,17 @@ namespace Texteditor
                         this.Width = Globals.ToReso * Globals.Reso + 23;
                         this.Height = Globals.ToReso * Globals.Reso + 181;
                         this.GroupInfo.Width = this.Preview.Width - 2;
-                        int Width = Globals.Reso;
-                        Size x = new Size(Width, Width);
-                        this.BitmapBox.Size = x;
+                        this.BitmapBox.Size = new Size(Globals.Reso, Globals.Reso);
                         int i;
                         int j;
-                        Color CurPixel;
                         for (i = 1; i <= Test.Width; i++)
                         {
                             for (j = 1; j <= Test.Height; j++)
                             {
-                                CurPixel = Test.GetPixel(i - 1, j - 1);
-                                Globals.Field[i, j] = CurPixel;
+                                Globals.Field[i, j] = Test.GetPixel(i - 1, j - 1);
                             }
                         }
-                        this.InfoLabel1.Text = (("Bildgrösse: " + Globals.Reso) + "x") + Globals.Reso;
+                        this.InfoLabel1.Text = "Bildgrösse: " + Globals.Reso + "x" + Globals.Reso;
                         this.InfoLabel2.Text = "Speicherort: Nicht gespeichert";
                         this.InfoLabel3.Text = "Als Icon: Nein";
                         this.InfoLabel4.Text = "Quelle: " + Globals.Path;
@@ -772,8 +756,7 @@ namespace Texteditor
                 if (Globals.Workmode == "Punkt") //Menü- und Toolleistenauswahlpunkt
                 {
                     //Zeichnet einen Punkt auf das Pixelfeld
-                    Color pex = this.ToolColorBox.BackColor;
-                    Globals.Field[e.X / Globals.ToReso + 1, e.Y / Globals.ToReso + 1] = pex;
+                    Globals.Field[e.X / Globals.ToReso + 1, e.Y / Globals.ToReso + 1] = this.ToolColorBox.BackColor;
                     this.DrawField();
                 }
                 else if (Globals.Workmode == "Linie") //Menü- und Toolleistenauswahlpunkt
@@ -790,8 +773,7 @@ namespace Texteditor
                             for (Pos = Globals.X1; Pos <= e.X / Globals.ToReso + 1; Pos++)
                             {
                                 decimal Wert = m * Pos + b;
-                                Color pex2 = this.ToolColorBox.BackColor;
-                                Globals.Field[Pos, (int)Wert] = pex2;
+                                Globals.Field[Pos, (int)Wert] = this.ToolColorBox.BackColor;
                             }
                         }
                         else
@@ -799,8 +781,7 @@ namespace Texteditor
                             for (Pos = e.X / Globals.ToReso + 1; Pos <= Globals.X1; Pos++)
                             {
                                 decimal Wert = m * Pos + b;
-                                Color pex2 = this.ToolColorBox.BackColor;
-                                Globals.Field[Pos, (int)Wert] = pex2;
+                                Globals.Field[Pos, (int)Wert] = this.ToolColorBox.BackColor;
                             }
                         }
                     }
@@ -810,16 +791,14 @@ namespace Texteditor
                         {
                             for (int j = Globals.Y1; j <= e.Y / Globals.ToReso + 1; j++)
                             {
-                                Color pex3 = this.ToolColorBox.BackColor;
-                                Globals.Field[Globals.X1, (int)j] = pex3;
+                                Globals.Field[Globals.X1, j] = this.ToolColorBox.BackColor;
                             }
                         }
                         else
                         {
                             for (int j = e.Y / Globals.ToReso + 1; j <= Globals.Y1; j++)
                             {
-                                Color pex3 = this.ToolColorBox.BackColor;
-                                Globals.Field[Globals.X1, (int)j] = pex3;
+                                Globals.Field[Globals.X1, j] = this.ToolColorBox.BackColor;
                             }
                         }
                     }
@@ -839,42 +818,34 @@ namespace Texteditor
                     }
                     if (e.X / Globals.ToReso + 1 >= Globals.X1) //links nach rechts (oben links zu unten rechts)
                     {
-                        for (Pos = Pos; Pos <= e.X / Globals.ToReso + 1; Pos++)
+                        for (; Pos <= e.X / Globals.ToReso + 1; Pos++)
                         {
-                            Color pex5 = this.ToolColorBox.BackColor;
-                            Globals.Field[Pos, Globals.Y1] = pex5;
-                            Color pex4 = this.ToolColorBox.BackColor;
-                            Globals.Field[Pos, e.Y / Globals.ToReso + 1] = pex4;
+                            Globals.Field[Pos, Globals.Y1] = this.ToolColorBox.BackColor;
+                            Globals.Field[Pos, e.Y / Globals.ToReso + 1] = this.ToolColorBox.BackColor;
                         }
                     }
                     else //rechts nach links (etc.)
                     {
                         for (Pos = e.X / Globals.ToReso + 1; Pos <= Globals.X1; Pos++)
                         {
-                            Color pex5 = this.ToolColorBox.BackColor;
-                            Globals.Field[Pos, Globals.Y1] = pex5;
-                            Color pex4 = this.ToolColorBox.BackColor;
-                            Globals.Field[Pos, e.Y / Globals.ToReso + 1] = pex4;
+                            Globals.Field[Pos, Globals.Y1] = this.ToolColorBox.BackColor;
+                            Globals.Field[Pos, e.Y / Globals.ToReso + 1] = this.ToolColorBox.BackColor;
                         }
                     }
                     if (e.Y / Globals.ToReso + 1 >= Globals.Y1) //links nach rechts (oben links zu unten rechts)
                     {
                         for (int k = Globals.Y1; k <= e.Y / Globals.ToReso + 1; k++)
                         {
-                            Color pex5 = this.ToolColorBox.BackColor;
-                            Globals.Field[Globals.X1, (int)k] = pex5;
-                            Color pex4 = this.ToolColorBox.BackColor;
-                            Globals.Field[e.X / Globals.ToReso + 1, (int)k] = pex4;
+                            Globals.Field[Globals.X1, k] = this.ToolColorBox.BackColor;
+                            Globals.Field[e.X / Globals.ToReso + 1, k] = this.ToolColorBox.BackColor;
                         }
                     }
                     else //rechts nach links (etc.)
                     {
                         for (int k = e.Y / Globals.ToReso + 1; k <= Globals.Y1; k++)
                         {
-                            Color pex5 = this.ToolColorBox.BackColor;
-                            Globals.Field[Globals.X1, (int)k] = pex5;
-                            Color pex4 = this.ToolColorBox.BackColor;
-                            Globals.Field[e.X / Globals.ToReso + 1, (int)k] = pex4;
+                            Globals.Field[Globals.X1, k] = this.ToolColorBox.BackColor;
+                            Globals.Field[e.X / Globals.ToReso + 1, k] = this.ToolColorBox.BackColor;
                         }
                     }
                     this.DrawField();
@@ -891,8 +862,7 @@ namespace Texteditor
             Graphics paper;  //Erstmal einige Daten vom senderzeichner
             paper = this.Preview.CreateGraphics();
             SolidBrush sb = new SolidBrush(Color.Aqua);
-            Color white = System.Drawing.Color.White;
-            paper.Clear(white);
+            paper.Clear(Color.White);
             for (int i = 0; i < Globals.Reso; i++)
             {
                 for (int j = 0; j < Globals.Reso; j++)
@@ -920,19 +890,16 @@ namespace Texteditor
             {
                 if (sender == this.ToolColorBox)
                 {
-                    Color pex = this.ColorDialog.Color;
-                    this.ToolColorBox.BackColor = pex;
+                    this.ToolColorBox.BackColor = this.ColorDialog.Color;
 
                 }
                 else if (sender == ToolColorBox2)
                 {
-                    Color pex2 = this.ColorDialog.Color;
-                    this.ToolColorBox2.BackColor = pex2;
+                    this.ToolColorBox2.BackColor = this.ColorDialog.Color;
                 }
                 else if (sender == MenuFarbe)
                 {
-                    Color pex3 = this.ColorDialog.Color;
-                    this.ToolColorBox.BackColor = pex3;
+                    this.ToolColorBox.BackColor = this.ColorDialog.Color;
                 }
             }
         }
@@ -943,8 +910,7 @@ namespace Texteditor
             {
                 try
                 {
-                    int Res = Globals.Reso;
-                    Vorlage = new Bitmap(Res, Res);
+                    Vorlage = new Bitmap(Globals.Reso, Globals.Reso);
                     //Setzt die Pixelflächen der Picturebox auf das Ausgabebitmap
                     int i;
                     int j;
@@ -997,9 +963,7 @@ if (Globals.ToReso >= 16) // unteren Bereich Zoom einschränken
             this.Width = Globals.Reso * Globals.ToReso + 23;
             this.Height = Globals.Reso * Globals.ToReso + 181;
             this.GroupInfo.Width = this.Preview.Width - 2;
-            int Width = Globals.Reso;
-            Size x = new Size(Width, Width);
-            this.BitmapBox.Size = x;
+            this.BitmapBox.Size = new Size(Globals.Reso, Globals.Reso);
             this.Preview.Refresh();
             this.DrawField();
         }
@@ -1065,23 +1029,19 @@ Globals.Y1 = e.Y / Globals.ToReso + 1;
                         this.Width = Globals.ToReso * Globals.Reso + 23;
                         this.Height = Globals.ToReso * Globals.Reso + 181;
                         this.GroupInfo.Width = this.Preview.Width - 2;
-                        int Width = Globals.Reso;
-                        Size x = new Size(Width, Width);
-                        this.BitmapBox.Size = x;
+                        this.BitmapBox.Size = new Size(Globals.Reso, Globals.Reso);
                         int i;
                         int j;
-                        Color CurPixel;
                         for (i = 1; i <= Test.Width; i++)
                         {
                             for (j = 1; j <= Test.Height; j++)
                             {
-                                CurPixel = Test.GetPixel(i - 1, j - 1);
-                                Globals.Field[i, j] = CurPixel;
+                                Globals.Field[i, j] = Test.GetPixel(i - 1, j - 1);
                             }
                         }
                         this.Preview.Refresh();
                         this.DrawField();
-                        this.InfoLabel1.Text = (("Bildgrösse: " + Globals.Reso) + "x") + Globals.Reso;
+                        this.InfoLabel1.Text = "Bildgrösse: " + Globals.Reso + "x" + Globals.Reso;
                         this.InfoLabel2.Text = "Speicherort: Nicht gespeichert";
                         this.InfoLabel3.Text = "Als Icon: Nein";
                         this.InfoLabel4.Text = "Quelle: " + OpenDialog.FileName;
@@ -1112,10 +1072,8 @@ Globals.Y1 = e.Y / Globals.ToReso + 1;
                 {
                     // lädt  die Bildinformation aus der Quelle der Datei ins OpenDialog -> aber kann nicht bearbeitet werden
                     Image Bild = Image.FromFile(OpenDialog.FileName);
-                    //übernimmt Die Auflösung in Globals
-                    int Reso = Globals.Reso;
-                    // und lädt das Bild ins Bitmapformat (Import) mit passender Auflösung nach Globals
-                    ImportBild = new Bitmap(Bild, Reso, Reso);
+                    // lädt das Bild ins Bitmapformat (Import) mit passender Auflösung nach Globals
+                    ImportBild = new Bitmap(Bild, Globals.Reso, Globals.Reso);
                     Bild.Dispose(); //gibt die Datei wieder frei
                     // OK, jetzt Geht den Pixelweise ins Feld (Field)
                     int i;
@@ -1124,8 +1082,7 @@ Globals.Y1 = e.Y / Globals.ToReso + 1;
                     {
                         for (j = 1; j <= ImportBild.Height; j++)
                         {
-                            Color CurPixel = ImportBild.GetPixel(i - 1, j - 1);
-                            Globals.Field[i, j] = CurPixel;
+                            Globals.Field[i, j] = ImportBild.GetPixel(i - 1, j - 1);
                         }
                     }
                     //erneuert den Zeichenview
@@ -1167,7 +1124,6 @@ Globals.Y1 = e.Y / Globals.ToReso + 1;
         }
         private void SwapColor(object sender, EventArgs e)
         {
-            Color Switch = new Color();
             Color ColorR; Color ColorL;
             ColorL = this.ToolColorBox.BackColor;
             ColorR = this.ToolColorBox2.BackColor;
@@ -1181,14 +1137,11 @@ Globals.Y1 = e.Y / Globals.ToReso + 1;
                 //sorgt dafür, dass Pixelvorschau/Pinsel im Editormodus "Punkt" funktioniert 
                 try
                 {
-                    Color pex = this.ToolColorBox.BackColor;
-                    Globals.Field[e.X / Globals.ToReso + 1, e.Y / Globals.ToReso + 1] = pex;
+                    Globals.Field[e.X / Globals.ToReso + 1, e.Y / Globals.ToReso + 1] = this.ToolColorBox.BackColor;
 
                     int xField = e.X / Globals.ToReso + 1;
                     int yField = e.Y / Globals.ToReso + 1;
-                    SolidBrush sb = new SolidBrush(Color.Aqua);
-                    Color pex2 = this.ToolColorBox.BackColor;
-                    sb.Color = pex2;
+                    SolidBrush sb = new SolidBrush(this.ToolColorBox.BackColor);
                     int j = yField - 1;
                     int i = xField - 1;
                     Graphics paper = this.Preview.CreateGraphics();
