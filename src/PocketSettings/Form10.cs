@@ -399,9 +399,9 @@ namespace Texteditor
             resources.ApplyResources(this.Preview, "Preview");
             this.Preview.Name = "Preview";
             this.Preview.TabStop = false;
-            this.Preview.MouseMove += new System.Windows.Forms.MouseEventHandler(MouseMove);
-            this.Preview.MouseClick += new System.Windows.Forms.MouseEventHandler(MouseClick);
-            this.Preview.MouseDown += new System.Windows.Forms.MouseEventHandler(MouseDown);
+            this.Preview.MouseMove += new System.Windows.Forms.MouseEventHandler(PreviewMouseMove);
+            this.Preview.MouseClick += new System.Windows.Forms.MouseEventHandler(PreviewMouseClick);
+            this.Preview.MouseDown += new System.Windows.Forms.MouseEventHandler(PreviewMouseDown);
             this.Preview.MouseUp += new System.Windows.Forms.MouseEventHandler(DrawPixel);
             // 
             // SaveDialog
@@ -981,7 +981,7 @@ if (Globals.ToReso >= 16) // unteren Bereich Zoom einschränken
                 ToolRechteck.CheckState = CheckState.Unchecked;
             }
         }
-        void MouseDown(object sender, MouseEventArgs e)
+        void PreviewMouseDown(object sender, MouseEventArgs e)
         {
             if (Globals.Workmode == "Linie" || Globals.Workmode == "Rechteck") // im Gebiet "Linie" / "Rechteck", sorgt die Funktion dafür, dass Anfangspunkte festgelegt werden
 {
@@ -1115,7 +1115,7 @@ Globals.Y1 = e.Y / Globals.ToReso + 1;
                 ToolRechteck.CheckState = CheckState.Checked;
             }
         }
-        private void MouseClick(object sender, MouseEventArgs e)
+        private void PreviewMouseClick(object sender, MouseEventArgs e)
         {
             if (e.Button == System.Windows.Forms.MouseButtons.Right)
             {
@@ -1130,7 +1130,7 @@ Globals.Y1 = e.Y / Globals.ToReso + 1;
             this.ToolColorBox.BackColor = ColorR;
             this.ToolColorBox2.BackColor = ColorL;
         }
-        void MouseMove(object sender, MouseEventArgs e)
+        void PreviewMouseMove(object sender, MouseEventArgs e)
         {
             if (Globals.Workmode == "Punkt" && e.Button == MouseButtons.Left)
             {
