@@ -572,19 +572,19 @@ namespace Texteditor
             }
             if (unsave == true) // Wenn zu speichernde Daten vorhanden sind, wird eine Nachfrage ausgelöst ob gespeichert werden soll
             {
-                DialogResult Ergezi; //Ergebnis der Nachfrage
-                Ergezi = MessageBox.Show("Nicht gespeicherte Daten können verloren gehen.\n\nBeenden ohne Speichern?", "Hinweis", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button3);
-                if (Ergezi == DialogResult.Yes)
+                DialogResult Ergebnis; //Ergebnis der Nachfrage
+                Ergebnis = MessageBox.Show("Nicht gespeicherte Daten können verloren gehen.\n\nBeenden ohne Speichern?", "Hinweis", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button3);
+                if (Ergebnis == DialogResult.Yes)
                 {
                     // Wenn "Ja", dann beenden ohne Speichern
                     this.Close();
                 }
-                else if (Ergezi == DialogResult.No)
+                else if (Ergebnis == DialogResult.No)
                 {
                     //Wenn "Nein", dann speichern
                     Save(MenuBeenden, e);
                 }
-                else if (Ergezi == DialogResult.Cancel)
+                else if (Ergebnis == DialogResult.Cancel)
                 {
                     //Wenn "Abbrechen",... nix am/im Programm verändert
                     Preview.Refresh();
